@@ -39,15 +39,23 @@ public class GameHost
 			case "drag": Drag(arg, words.Length > 2 ? words[2] : ""); break;
 			case "answer": Answer(arg); break;
 			case "wait": Engine.Wait(float.Parse(arg, CultureInfo.InvariantCulture)); break;
-			case "pause": Engine.Pause(true); Engine.Frame(); break;
+			case "pause": Engine.Pause(true); Step(); break;
 			case "opponent":
 				if (arg == "join") PhotonStandIn.OpponentJoin(); else PhotonStandIn.OpponentLeave();
-				Engine.Frame();
+				Step();
 				break;
 			case "quit": return false;
 			default: Engine.Print("unknown command: " + words[0]); break;
 		}
 		return true;
+	}
+
+	/// <summary>One frame; when it loaded a scene, one more, so the new scene has started.</summary>
+	static void Step()
+	{
+		int scene = Engine.Scene;
+		Engine.Frame();
+		if (Engine.Scene != scene) Engine.Frame();
 	}
 
 	static GameObject Active<T>(string name)
@@ -62,7 +70,7 @@ public class GameHost
 		GameObject go = Active<Button>(name);
 		if (go == null) return;
 		go.GetComponent<Button>().onClick.Invoke();
-		Engine.Frame();
+		Step();
 	}
 
 	public void Type(string name, string text)
@@ -71,7 +79,7 @@ public class GameHost
 		if (go == null) return;
 		go.GetComponent<InputField>().text = text;
 		go.GetComponent<InputField>().onEndEdit.Invoke(text);
-		Engine.Frame();
+		Step();
 	}
 
 	/// <summary>
@@ -96,7 +104,7 @@ public class GameHost
 	{
 		MNDialogResult answer;
 		if (!Enum.TryParse(result, out answer) || !DialogsStandIn.Answer(answer)) { Engine.Print("no open dialog offers " + result); return; }
-		Engine.Frame();
+		Step();
 	}
 
 	public void Show()
