@@ -1,6 +1,7 @@
 // Stand-in for Photon PUN classic (a game server and its client library): one player in this
 // process. Callbacks go by name to the scripts on the next frame; RPCs to All run here at once,
-// RPCs to Others go to the other player, which this stand-in does not run. PhotonStandIn plays
+// RPCs to Others go to the other player, which this stand-in does not run (printed while another
+// player is in the room). PhotonStandIn plays
 // "another player" for the host's `opponent` command and the tests.
 using System;
 using System.Linq;
