@@ -44,7 +44,7 @@ public class PhotonView : MonoBehaviour
 		}
 		foreach (MonoBehaviour mb in gameObject.Scripts())
 		{
-			MethodInfo m = mb.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			MethodInfo m = Engine.Method(mb.GetType(), methodName);
 			if (m != null && m.GetCustomAttribute<PunRPC>() != null) Engine.Call(mb, methodName, parameters);
 		}
 	}
