@@ -38,7 +38,11 @@ public class GameHost
 			case "type": Type(arg, words.Length > 2 ? words[2] : ""); break;
 			case "drag": Drag(arg, words.Length > 2 ? words[2] : ""); break;
 			case "answer": Answer(arg); break;
-			case "wait": Engine.Wait(float.Parse(arg, CultureInfo.InvariantCulture)); break;
+			case "wait":
+				float seconds;
+				if (float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) Engine.Wait(seconds);
+				else Engine.Print("not a number of seconds: " + arg);
+				break;
 			case "pause": Engine.Pause(true); Step(); break;
 			case "opponent":
 				if (arg == "join") PhotonStandIn.OpponentJoin(); else PhotonStandIn.OpponentLeave();

@@ -528,9 +528,9 @@ public class gameInfoController : MonoBehaviour
             // The binder must be set before Deserialize; without it the file could name any
             // serializable type.
             bf.Binder = new PlayerDataBinder();
-            FileStream file = File.Open(Application.persistentDataPath + "/playerInfo.dat", FileMode.Open);
-            PlayerData data = (PlayerData)bf.Deserialize(file);
-            file.Close();
+            PlayerData data;
+            using (FileStream file = File.Open(Application.persistentDataPath + "/playerInfo.dat", FileMode.Open))
+                data = (PlayerData)bf.Deserialize(file);
 
             playerNameTemp = data.playerNameTemp;
             basePicked = data.basePicked;

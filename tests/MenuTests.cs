@@ -52,6 +52,10 @@ public class MenuTests
 		using (FileStream file = File.Create(Path.Combine(first.Data, "playerInfo.dat")))
 			new BinaryFormatter().Serialize(file, new System.Collections.Generic.List<string> { "x" });
 		Assert.Throws<SerializationException>(() => gameInfoController.control.Load());
+		first.Run("answer YES", "type InputFieldName Cid");
+		string next = first.Relaunch().Run("show");
+		Assert.Contains("field InputFieldName: \"Cid\"", next);
+		Assert.DoesNotContain("Privacy Policy", next);
 	}
 
 	[Fact] // M1
