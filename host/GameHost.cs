@@ -93,9 +93,9 @@ public class GameHost
 	public void Drag(string card, string tile)
 	{
 		GameObject from = Active<Image>(card);
-		GameObject to = GameObject.Find(tile);
 		if (from == null) return;
-		if (to == null) { Engine.Print("nothing there: " + tile); return; }
+		GameObject to = Active<Transform>(tile);
+		if (to == null) return;
 		Vector2 start = GameObject.Find("GUI Camera").GetComponent<Camera>().WorldToScreenPoint(from.transform.position);
 		Vector2 end = Camera.main.WorldToScreenPoint(to.transform.position - new Vector3(0, 4, 0));
 		Engine.Frame(new Touch { position = start, phase = TouchPhase.Began });
