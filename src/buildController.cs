@@ -50,7 +50,7 @@ public class buildController : MonoBehaviour
 	int unit3Up2Price = 100;
 	int unit4BuildingPrice = 100;
 	int unit5BuildingPrice = 520;
-	int nukePrice;
+	int nukePrice = 1000;
 
 
 	int hpbenifitPerBuild = 20;
@@ -96,6 +96,7 @@ public class buildController : MonoBehaviour
 		buttons [14].SetActive (false);
 		buttons [15].SetActive (false);
 		buttons [16].SetActive (false);
+		buttons [17].SetActive (false);
 		buttons [18].SetActive (false);
 		buttons [19].SetActive (false);
 		buttons [20].SetActive (false);
@@ -278,8 +279,6 @@ public class buildController : MonoBehaviour
 			} else {
 				buttons [10].GetComponent<Image> ().color = Color.white;
 			}
-			// nukePrice is never assigned here, so it holds the default 0. Any gold amount of 0 or
-			// more passes this check and the click check for "nuke".
 			if (buttons [11].activeSelf && gameInfoController.control.playerGold < nukePrice) {
 				buttons [11].GetComponent<Image> ().color = hexColor (212, 212, 212, 255);
 			} else {
@@ -354,6 +353,7 @@ public class buildController : MonoBehaviour
 
 					} else {
 						Destroy (draggingObject);
+						selector.SetActive (false);
 					}
 
 

@@ -513,8 +513,8 @@ public class gameInfoController : MonoBehaviour
         data.achiv1000resReceived = achiv1000resReceived;
         data.acceptedPrivacy = acceptedPrivacy;
         
-        bf.Serialize(file, data);
-        file.Close();
+        using (file)
+            bf.Serialize(file, data);
 
     }
 

@@ -82,6 +82,7 @@ public class gameOverGraphManager : MonoBehaviour {
 
 		}else if (!gameInfoController.control.iWonGame){
 			victoryOrLossTXT.GetComponent<Text>().text="DEFEAT";
+			gameInfoController.control.numberOfGamesTotalPlayed++;
 			// Hidden right away on defeat; on victory it appears a second later through the
 			// coroutine.
 			starsPanel.SetActive(false);

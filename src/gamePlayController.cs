@@ -1912,7 +1912,7 @@ public class gamePlayController : MonoBehaviour
 			{
 				p1BaseTXT.SetActive(false);
 				
-				winGame(2);
+				if(gameInfoController.control.imHost) winGame(2);
 			}
 			
 		}
@@ -1924,7 +1924,7 @@ public class gamePlayController : MonoBehaviour
 			{
 				p2BaseTXT.SetActive(false);
 				
-				winGame(1);
+				if(gameInfoController.control.imHost) winGame(1);
 			}
 			
 		}
@@ -2008,7 +2008,7 @@ public class gamePlayController : MonoBehaviour
 	public void secondPlayerBuiltUnitFactory(int whichFactory, int upgradeAmount)
 	{
 		PhotonView nview = PhotonView.Get(this);
-		nview.RPC("secondPlayerBuiltUnitFactoryRPC", PhotonTargets.Others, whichFactory, upgradeAmount);
+		nview.RPC("secondPlayerBuiltUnitFactoryRPC", PhotonTargets.All, whichFactory, upgradeAmount);
 	}
 	
 	[PunRPC]
@@ -2163,6 +2163,7 @@ public class gamePlayController : MonoBehaviour
 		{
 			for (int i=0; i < UNITS_P2.Length-2;i++) 
 			{
+				if(UNITS_P2[i].transform.position.x < 4000) aliveUnitsNumForChartP2--;
 				UNITS_P2[i].transform.position = new Vector2(5000,0);
 				
 				UNITS_P2[i].GetComponent<unitScript>().currentlyFighting = false;
@@ -2195,6 +2196,7 @@ public class gamePlayController : MonoBehaviour
 				{
 					for (int i=0; i < UNITS_P1.Length-2;i++) 
 					{
+						if(UNITS_P1[i].transform.position.x < 4000) aliveUnitsNumForChartP1--;
 						UNITS_P1[i].transform.position = new Vector2(5000,0);
 						
 						UNITS_P1[i].GetComponent<unitScript>().currentlyFighting = false;

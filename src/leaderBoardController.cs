@@ -29,7 +29,7 @@ public class leaderBoardController : MonoBehaviour {
 		// Activate must run before any Social call below, so that Social routes to the Play Games
 		// platform for this scene.
 		GooglePlayGames.PlayGamesPlatform.Activate ();
-		// Silent sign-in only runs if the saved flag is set; a failure clears the flag, so a
+		// Silent sign-in only runs if the saved flag is set; a failure clears the flags, so a
 		// failed attempt is not repeated on every scene load until the player taps sign in.
 		if (gameInfoController.control.autoSignIn) {
 			Social.localUser.Authenticate ((bool success) => {
@@ -37,14 +37,13 @@ public class leaderBoardController : MonoBehaviour {
 					Debug.Log("google logged in");
 					loginbutton.SetActive(false);
 					logOutbutton.SetActive(true);
-					// This path leaves playerSignedIn untouched, so after an auto sign-in the
-					// leaderboard and achievement buttons still go through Authenticate once more
-					// before showing their UI.
+					gameInfoController.control.playerSignedIn = true;
 					gameInfoController.control.autoSignIn = true;
 					gameInfoController.control.Save();
 					
 				} else {
 					Debug.Log("google fail log in");
+					gameInfoController.control.playerSignedIn = false;
 					gameInfoController.control.autoSignIn = false;
 					gameInfoController.control.Save();
 				}

@@ -140,6 +140,7 @@ public class MatchTests
 		Assert.Contains("p2 name: \"[IMPOSSIBLE BOT]\"", screen);
 		Assert.Contains("gold: \"120\"", screen);
 		Assert.DoesNotContain("playWithBot", screen);
+		Assert.DoesNotContain("card unit3UP2", screen);
 		int built = Game.P2U1.Count + Game.P2U2.Count + Game.P2U3.Count + Game.P2U5.Count;
 		s.Run("wait 31");
 		Assert.True(Info.playerGold > 200, "gold " + Info.playerGold);
@@ -342,9 +343,15 @@ public class MatchTests
 	{
 		Session s = Bot();
 		NextWave(s);
+		Freeze(s, 999);
 		Assert.NotEmpty(Units(Game.UNITS_P2));
+		s.Run("drag nuke p1-10-1");
+		Assert.NotEmpty(Units(Game.UNITS_P2));
+		Assert.True(Shown("nuke"));
+		Info.playerGold = 1000;
 		string printed = s.Run("drag nuke p1-10-1");
 		Assert.Empty(Units(Game.UNITS_P2));
+		Assert.Equal(0, Info.playerGold);
 		Assert.True(Game.p2Base.transform.position.x < 4000 && Game.p2Cannon.transform.position.x < 4000);
 		Assert.Contains("sound: nuke", printed);
 		Assert.True(Shown("nukeAnimation"));
@@ -373,6 +380,7 @@ public class MatchTests
 		s = Bot();
 		Unit(Game.p1Base).hp = -100;
 		Assert.Contains("result: \"DEFEAT\"", s.Run("wait 0.1", "show"));
+		Assert.Equal(1, Info.numberOfGamesTotalPlayed);
 	}
 
 	[Fact]
@@ -442,16 +450,11 @@ public class MatchTests
 	{
 		Session s = GuestWon(12);
 		string first = s.Run("click submitScore");
-		Assert.Contains("Play Games: signed in", first);
-		Assert.DoesNotContain("reported", first);
-		Assert.True(Shown("submitScore"));
-		string second = s.Run("click submitScore");
-		Assert.Contains("score 12 reported to YOUR_LEADERBOARD_ID", second);
-		Assert.Contains("leaderboard YOUR_LEADERBOARD_ID: stand-in player 12", second);
+		Assert.Contains("score 12 reported to YOUR_LEADERBOARD_ID", first);
+		Assert.Contains("leaderboard YOUR_LEADERBOARD_ID: stand-in player 12", first);
 		Assert.False(Shown("submitScore"));
 
 		s = GuestWon(5);
-		s.Run("click submitScore");
 		PlayGamesStandIn.SignedIn = false; // the service session ended
 		s.Run("click submitScore");
 		Assert.True(Shown("submitScore"));
@@ -476,7 +479,7 @@ public class MatchTests
 	static readonly string[] CardNames = { "refinery", "unit1", "unit2", "unit3", "unit4", "unit3UP1", "unit1UP1", "unit1UP2", "unit1UP3", "unit2UP1", "unit5", "nuke",
 		"unit1UP3_2", "unit1UP3_3", "unit1UP1_2", "unit1UP1_3", "unit3UP1_2", "unit3UP2", "unit3UP1_3", "unit3UP1_4", "unit2UP1_2", "unit2UP2", "unit2UP2_2",
 		"unit2UP2_3", "unit2UP3", "unit2UP3_2", "unit2UP3_3" };
-	static readonly int[] Prices = { 100, 120, 220, 40, 100, 90, 220, 250, 240, 150, 520, 0, 250, 260, 240, 300, 120, 100, 140, 180, 150, 150, 150, 150, 100, 160, 180 };
+	static readonly int[] Prices = { 100, 120, 220, 40, 100, 90, 220, 250, 240, 150, 520, 1000, 250, 260, 240, 300, 120, 100, 140, 180, 150, 150, 150, 150, 100, 160, 180 };
 
 	[Fact]
 	public void CardsAreGreyExactlyWhileGoldIsBelowTheirPrice()
@@ -486,7 +489,6 @@ public class MatchTests
 		foreach (GameObject card in build.buttons) card.SetActive(true);
 		for (int i = 0; i < CardNames.Length; i++)
 		{
-			if (Prices[i] == 0) continue;
 			Info.playerGold = Prices[i] - 0.5f;
 			build.checkPriceAvailability();
 			Assert.True(Grey == Tint(CardNames[i]), CardNames[i] + " below " + Prices[i]);

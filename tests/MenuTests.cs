@@ -294,7 +294,7 @@ public class MenuTests
 		Assert.Contains("dialog \"Cool game?\"", GiveUp(s));
 	}
 
-	[Fact] // a refused sign-in clears autoSignIn and saves it; the button's also clears playerSignedIn
+	[Fact] // a refused sign-in clears both flags and saves them
 	public void RefusedSignInClearsTheFlags()
 	{
 		Session s = new Session();
@@ -312,7 +312,7 @@ public class MenuTests
 		Assert.True(Game.playerSignedIn && Game.autoSignIn);
 		PlayGamesStandIn.RefuseSignIn = true;
 		Assert.Contains("sign-in refused", BackToMenu(s));
-		Assert.False(Game.autoSignIn);
+		Assert.False(Game.autoSignIn || Game.playerSignedIn);
 		s.Relaunch();
 		Assert.False(Game.autoSignIn);
 	}
