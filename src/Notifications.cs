@@ -9,8 +9,6 @@ public class Notifications : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		UTNotifications.Manager Instance = UTNotifications.Manager.Instance;
-
 		Initialize();
 		// Cancelling before scheduling keeps each launch from stacking more copies of these
 		// reminders.

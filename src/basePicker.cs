@@ -991,8 +991,7 @@ public class basePicker : MonoBehaviour
     /// </summary>
     public static Vector4 hexColor(float r, float g, float b, float a)
     {
-        Vector4 v = new Vector4(r / 255f, g / 255f, b / 255f, a / 255f);
-        return v;
+        return new Vector4(r / 255f, g / 255f, b / 255f, a / 255f);
     }
 
     /// <summary>

@@ -117,9 +117,7 @@ public class buildController : MonoBehaviour
 	/// </summary>
 	public static Vector4 hexColor(float r, float g, float b, float a)
 	{
-		Vector4 color = new Vector4(r / 255f, g / 255f, b / 255f, a / 255f);
-		
-		return color;
+		return new Vector4(r / 255f, g / 255f, b / 255f, a / 255f);
 	}
 
 	void playSwipeSound()

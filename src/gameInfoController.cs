@@ -491,8 +491,7 @@ public class gameInfoController : MonoBehaviour
     /// </summary>
     public static Vector4 hexColor(float r, float g, float b, float a)
     {
-        Vector4 v4 = new Vector4((r / 255), (g / 255), (b / 255), (a / 255));
-        return v4;
+        return new Vector4((r / 255), (g / 255), (b / 255), (a / 255));
     }
 
     public void Save()

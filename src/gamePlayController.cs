@@ -1605,9 +1605,6 @@ public class gamePlayController : MonoBehaviour
 
 	public void spawnStuff()
 	{
-		if(!(gameInfoController.control.imHost))
-		{	}
-
 		if(P1U1.Count>0)
 		{
 			for (int i=0; i < P1U1.Count;i++)

@@ -166,7 +166,7 @@ public class leaderBoardController : MonoBehaviour {
 			if (gameInfoController.control.imHost) {
 				Social.ReportScore (gameInfoController.control.scoreP1TEMP, "YOUR_LEADERBOARD_ID", (bool success) => {
 					if (success) {
-							((PlayGamesPlatform)PlayGamesPlatform.Instance).ShowLeaderboardUI ("YOUR_LEADERBOARD_ID");
+							PlayGamesPlatform.Instance.ShowLeaderboardUI ("YOUR_LEADERBOARD_ID");
 							btn.SetActive (false);
 					} else {
 							Debug.Log ("fail submit");
@@ -176,7 +176,7 @@ public class leaderBoardController : MonoBehaviour {
 			} else if (gameInfoController.control.imHost == false) {
 				Social.ReportScore (gameInfoController.control.scoreP2TEMP, "YOUR_LEADERBOARD_ID", (bool success) => {
 					if (success) {
-						((PlayGamesPlatform)PlayGamesPlatform.Instance).ShowLeaderboardUI ("YOUR_LEADERBOARD_ID");
+						PlayGamesPlatform.Instance.ShowLeaderboardUI ("YOUR_LEADERBOARD_ID");
 						btn.SetActive (false);
 					} else {
 							Debug.Log ("fail submit");
