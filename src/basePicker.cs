@@ -1420,7 +1420,7 @@ public class basePicker : MonoBehaviour
         audioController.control.GetComponent<AudioSource>().Play();
     }
 
-    int num;
+    int ownedIcons;
     /// <summary>
     /// Reports the achievement when every entry of boughtBaseIcon is true. Any false entry,
     /// including index 0 or 1, blocks it. It reports again on every call once all are owned, so
@@ -1428,16 +1428,16 @@ public class basePicker : MonoBehaviour
     /// </summary>
     void checkIfAllIconsAchivGot()
     {
-        num = 0;
+        ownedIcons = 0;
         for (int n = 0; n < gameInfoController.control.boughtBaseIcon.Length; n++)
         {
             if (gameInfoController.control.boughtBaseIcon[n] == true)
             {
-                num += 1;
+                ownedIcons += 1;
             }
-            // num can only reach Length on the last pass, so the report fires at most once per
-            // call. With 30 entries all true, num becomes 30 at n = 29.
-            if (num >= gameInfoController.control.boughtBaseIcon.Length)
+            // ownedIcons can only reach Length on the last pass, so the report fires at most once
+            // per call. With 30 entries all true, ownedIcons becomes 30 at n = 29.
+            if (ownedIcons >= gameInfoController.control.boughtBaseIcon.Length)
             {
                 // The callback result is ignored, so a failed report is neither retried nor logged
                 // here.

@@ -66,7 +66,7 @@ public class buildController : MonoBehaviour
 
 	public GameObject[] tankIconUpgrade;
 
-	int numberOrMedicsBuilt;
+	int numberOfMedicsBuilt;
 
 
 	void Start()
@@ -1189,9 +1189,9 @@ public class buildController : MonoBehaviour
 
 			// The counter lives on this component only. From the tenth medic on, the achievement
 			// is reported again on every medic build.
-			numberOrMedicsBuilt++; //To give medics acheivement
+			numberOfMedicsBuilt++; //To give medics acheivement
 
-			if (numberOrMedicsBuilt >= 10) {
+			if (numberOfMedicsBuilt >= 10) {
 				Social.ReportProgress ("ACHIEVEMENT_ID_MEDICS", 100.0f, (bool success) => {});
 			}
 		} else if (currentlyDraggingName == "unit5") {

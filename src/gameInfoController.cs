@@ -285,14 +285,14 @@ public class gameInfoController : MonoBehaviour
     }
 
     [PunRPC]
-    public void setNamesP2RPC(string namep1)
+    public void setNamesP2RPC(string namep2)
     {
             gamePlayControllerRef = GameObject.Find("GAME");
 
-            GameObject text_p1Name;
-            text_p1Name = GameObject.Find("p2 name");
+            GameObject text_p2Name;
+            text_p2Name = GameObject.Find("p2 name");
 
-            text_p1Name.GetComponent<Text>().text = namep1;
+            text_p2Name.GetComponent<Text>().text = namep2;
     }
 
     /// <summary>
@@ -334,10 +334,10 @@ public class gameInfoController : MonoBehaviour
     public void setBasesColorsP2(int whichColor)
     {
         gamePlayControllerRef = GameObject.Find("GAME");
-        GameObject p1base;
-        p1base = GameObject.Find("p2Base");
+        GameObject p2base;
+        p2base = GameObject.Find("p2Base");
 
-        setBaseColors(p1base, whichColor);
+        setBaseColors(p2base, whichColor);
 
     }
 
@@ -345,142 +345,142 @@ public class gameInfoController : MonoBehaviour
     /// Values 1 to 4 tint the current sprite; 5 to 29 swap in baseImgSprite[whichColor - 5] with a
     /// white tint so the sprite shows its own colours. Any other value leaves the base unchanged.
     /// </summary>
-    void setBaseColors(GameObject basep1, int whichColor)
+    void setBaseColors(GameObject playerBase, int whichColor)
     {
 
-        if (whichColor == 1) { basep1.GetComponent<SpriteRenderer>().color = hexColor(35, 31, 32, 255); }
+        if (whichColor == 1) { playerBase.GetComponent<SpriteRenderer>().color = hexColor(35, 31, 32, 255); }
 
-        else if (whichColor == 2) { basep1.GetComponent<SpriteRenderer>().color = hexColor(70, 121, 189, 255); }
+        else if (whichColor == 2) { playerBase.GetComponent<SpriteRenderer>().color = hexColor(70, 121, 189, 255); }
 
-        else if (whichColor == 3) { basep1.GetComponent<SpriteRenderer>().color = hexColor(85, 187, 85, 255); }
+        else if (whichColor == 3) { playerBase.GetComponent<SpriteRenderer>().color = hexColor(85, 187, 85, 255); }
 
-        else if (whichColor == 4) { basep1.GetComponent<SpriteRenderer>().color = hexColor(236, 34, 39, 255); }
+        else if (whichColor == 4) { playerBase.GetComponent<SpriteRenderer>().color = hexColor(236, 34, 39, 255); }
 
         else if (whichColor == 5)
         {
             // baseImgSprite must hold at least 25 sprites for 29 to map to index 24.
-            basep1.GetComponent<SpriteRenderer>().sprite = baseImgSprite[0];
-            basep1.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
+            playerBase.GetComponent<SpriteRenderer>().sprite = baseImgSprite[0];
+            playerBase.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
         }
         else if (whichColor == 6)
         {
-            basep1.GetComponent<SpriteRenderer>().sprite = baseImgSprite[1];
-            basep1.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
+            playerBase.GetComponent<SpriteRenderer>().sprite = baseImgSprite[1];
+            playerBase.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
         }
         else if (whichColor == 7)
         {
-            basep1.GetComponent<SpriteRenderer>().sprite = baseImgSprite[2];
-            basep1.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
+            playerBase.GetComponent<SpriteRenderer>().sprite = baseImgSprite[2];
+            playerBase.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
         }
         else if (whichColor == 8)
         {
-            basep1.GetComponent<SpriteRenderer>().sprite = baseImgSprite[3];
-            basep1.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
+            playerBase.GetComponent<SpriteRenderer>().sprite = baseImgSprite[3];
+            playerBase.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
         }
         else if (whichColor == 9)
         {
-            basep1.GetComponent<SpriteRenderer>().sprite = baseImgSprite[4];
-            basep1.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
+            playerBase.GetComponent<SpriteRenderer>().sprite = baseImgSprite[4];
+            playerBase.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
         }
         else if (whichColor == 10)
         {
-            basep1.GetComponent<SpriteRenderer>().sprite = baseImgSprite[5];
-            basep1.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
+            playerBase.GetComponent<SpriteRenderer>().sprite = baseImgSprite[5];
+            playerBase.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
         }
         else if (whichColor == 11)
         {
-            basep1.GetComponent<SpriteRenderer>().sprite = baseImgSprite[6];
-            basep1.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
+            playerBase.GetComponent<SpriteRenderer>().sprite = baseImgSprite[6];
+            playerBase.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
         }
         else if (whichColor == 12)
         {
-            basep1.GetComponent<SpriteRenderer>().sprite = baseImgSprite[7];
-            basep1.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
+            playerBase.GetComponent<SpriteRenderer>().sprite = baseImgSprite[7];
+            playerBase.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
         }
         else if (whichColor == 13)
         {
-            basep1.GetComponent<SpriteRenderer>().sprite = baseImgSprite[8];
-            basep1.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
+            playerBase.GetComponent<SpriteRenderer>().sprite = baseImgSprite[8];
+            playerBase.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
         }
         else if (whichColor == 14)
         {
-            basep1.GetComponent<SpriteRenderer>().sprite = baseImgSprite[9];
-            basep1.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
+            playerBase.GetComponent<SpriteRenderer>().sprite = baseImgSprite[9];
+            playerBase.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
         }
         else if (whichColor == 15)
         {
-            basep1.GetComponent<SpriteRenderer>().sprite = baseImgSprite[10];
-            basep1.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
+            playerBase.GetComponent<SpriteRenderer>().sprite = baseImgSprite[10];
+            playerBase.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
         }
         else if (whichColor == 16)
         {
-            basep1.GetComponent<SpriteRenderer>().sprite = baseImgSprite[11];
-            basep1.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
+            playerBase.GetComponent<SpriteRenderer>().sprite = baseImgSprite[11];
+            playerBase.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
         }
         else if (whichColor == 17)
         {
-            basep1.GetComponent<SpriteRenderer>().sprite = baseImgSprite[12];
-            basep1.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
+            playerBase.GetComponent<SpriteRenderer>().sprite = baseImgSprite[12];
+            playerBase.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
         }
         else if (whichColor == 18)
         {
-            basep1.GetComponent<SpriteRenderer>().sprite = baseImgSprite[13];
-            basep1.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
+            playerBase.GetComponent<SpriteRenderer>().sprite = baseImgSprite[13];
+            playerBase.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
         }
         else if (whichColor == 19)
         {
-            basep1.GetComponent<SpriteRenderer>().sprite = baseImgSprite[14];
-            basep1.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
+            playerBase.GetComponent<SpriteRenderer>().sprite = baseImgSprite[14];
+            playerBase.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
         }
         else if (whichColor == 20)
         {
-            basep1.GetComponent<SpriteRenderer>().sprite = baseImgSprite[15];
-            basep1.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
+            playerBase.GetComponent<SpriteRenderer>().sprite = baseImgSprite[15];
+            playerBase.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
         }
         else if (whichColor == 21)
         {
-            basep1.GetComponent<SpriteRenderer>().sprite = baseImgSprite[16];
-            basep1.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
+            playerBase.GetComponent<SpriteRenderer>().sprite = baseImgSprite[16];
+            playerBase.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
         }
         else if (whichColor == 22)
         {
-            basep1.GetComponent<SpriteRenderer>().sprite = baseImgSprite[17];
-            basep1.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
+            playerBase.GetComponent<SpriteRenderer>().sprite = baseImgSprite[17];
+            playerBase.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
         }
         else if (whichColor == 23)
         {
-            basep1.GetComponent<SpriteRenderer>().sprite = baseImgSprite[18];
-            basep1.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
+            playerBase.GetComponent<SpriteRenderer>().sprite = baseImgSprite[18];
+            playerBase.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
         }
         else if (whichColor == 24)
         {
-            basep1.GetComponent<SpriteRenderer>().sprite = baseImgSprite[19];
-            basep1.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
+            playerBase.GetComponent<SpriteRenderer>().sprite = baseImgSprite[19];
+            playerBase.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
         }
         else if (whichColor == 25)
         {
-            basep1.GetComponent<SpriteRenderer>().sprite = baseImgSprite[20];
-            basep1.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
+            playerBase.GetComponent<SpriteRenderer>().sprite = baseImgSprite[20];
+            playerBase.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
         }
         else if (whichColor == 26)
         {
-            basep1.GetComponent<SpriteRenderer>().sprite = baseImgSprite[21];
-            basep1.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
+            playerBase.GetComponent<SpriteRenderer>().sprite = baseImgSprite[21];
+            playerBase.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
         }
         else if (whichColor == 27)
         {
-            basep1.GetComponent<SpriteRenderer>().sprite = baseImgSprite[22];
-            basep1.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
+            playerBase.GetComponent<SpriteRenderer>().sprite = baseImgSprite[22];
+            playerBase.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
         }
         else if (whichColor == 28)
         {
-            basep1.GetComponent<SpriteRenderer>().sprite = baseImgSprite[23];
-            basep1.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
+            playerBase.GetComponent<SpriteRenderer>().sprite = baseImgSprite[23];
+            playerBase.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
         }
         else if (whichColor == 29)
         {
-            basep1.GetComponent<SpriteRenderer>().sprite = baseImgSprite[24];
-            basep1.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
+            playerBase.GetComponent<SpriteRenderer>().sprite = baseImgSprite[24];
+            playerBase.GetComponent<SpriteRenderer>().color = hexColor(255, 255, 255, 255);
         }
 
     }

@@ -188,7 +188,7 @@ public class menuManager : MonoBehaviour {
 			Application.OpenURL("https://play.google.com/store/apps/details?id=com.jalrovik.sttt");
 		}
 	}
-	public void SubmitName(string name123)
+	public void SubmitName(string playerName)
 	{
 		// The parameter is ignored; the text is read from the field found in Start.
 		gameInfoController.control.playerNameTemp = gameInfoController.control.nameInput.GetComponent<InputField>().text;
