@@ -7,7 +7,7 @@ using Xunit;
 
 /// <summary>
 /// The match (scene 1) and the result screen (scene 2), played through the host's commands:
-/// one test per job G1..G14 and O1..O3 (JOBS.md), then the rules they rest on.
+/// one test for each thing the player does there, then the rules they rest on.
 /// </summary>
 public class MatchTests
 {
@@ -79,7 +79,7 @@ public class MatchTests
 	}
 
 	[Fact]
-	public void G1_JoinOnlineOpensARoomAndWaitsAsHost()
+	public void JoinOnlineOpensARoomAndWaitsAsHost()
 	{
 		Session s = new Session();
 		s.Run("answer YES", "type InputFieldName Ann");
@@ -97,7 +97,7 @@ public class MatchTests
 	}
 
 	[Fact]
-	public void G2_JoinAsTheGuest()
+	public void JoinAsTheGuest()
 	{
 		Session s = Guest();
 		string screen = s.Run("show");
@@ -118,7 +118,7 @@ public class MatchTests
 	}
 
 	[Fact]
-	public void G3_OpponentLeavingMidMatchMakesTheOtherTheWinner()
+	public void OpponentLeavingMidMatchMakesTheOtherTheWinner()
 	{
 		Session guest = Guest();
 		Assert.Contains("result: \"VICTORY\"", guest.Run("opponent leave", "wait 0.1", "show"));
@@ -130,7 +130,7 @@ public class MatchTests
 	}
 
 	[Fact]
-	public void G4_PlayTheBot()
+	public void PlayTheBot()
 	{
 		Session s = Bot();
 		string screen = s.Run("show");
@@ -148,7 +148,7 @@ public class MatchTests
 	}
 
 	[Fact]
-	public void G5_IncomePerLevelAndLandBonusAndCardTints()
+	public void IncomePerLevelAndLandBonusAndCardTints()
 	{
 		Session s = Hosting(); // no bot, whose units would take the land
 		string screen = s.Run("wait 0.3", "show");
@@ -173,7 +173,7 @@ public class MatchTests
 	}
 
 	[Fact]
-	public void G6_RefineryRaisesTheEconomyAfterAFrozenCountdown()
+	public void RefineryRaisesTheEconomyAfterAFrozenCountdown()
 	{
 		Session s = Bot();
 		Info.playerGold = 1000;
@@ -206,7 +206,7 @@ public class MatchTests
 	}
 
 	[Fact]
-	public void G7_FactoriesAreBuiltOnFreeTiles()
+	public void FactoriesAreBuiltOnFreeTiles()
 	{
 		Session s = Bot();
 		Freeze(s, 1000);
@@ -247,7 +247,7 @@ public class MatchTests
 	}
 
 	[Fact]
-	public void G8_UpgradesAndMedicsStrengthenLaterUnits()
+	public void UpgradesAndMedicsStrengthenLaterUnits()
 	{
 		Session s = Bot();
 		Freeze(s, 5000);
@@ -269,7 +269,7 @@ public class MatchTests
 	}
 
 	[Fact]
-	public void G9_WavesSpawnUnitsAtTheirBuildingsAndAreRecorded()
+	public void WavesSpawnUnitsAtTheirBuildingsAndAreRecorded()
 	{
 		Session s = Bot();
 		Freeze(s, 5000);
@@ -304,7 +304,7 @@ public class MatchTests
 	}
 
 	[Fact]
-	public void G10_UnitsAdvanceFightAndExplode()
+	public void UnitsAdvanceFightAndExplode()
 	{
 		Session s = Bot();
 		Info.playerGold = 500;
@@ -339,7 +339,7 @@ public class MatchTests
 	}
 
 	[Fact]
-	public void G11_NukeWipesTheEnemy()
+	public void NukeWipesTheEnemy()
 	{
 		Session s = Bot();
 		NextWave(s);
@@ -361,7 +361,7 @@ public class MatchTests
 	}
 
 	[Fact]
-	public void G12_CannonsAndBases()
+	public void CannonsAndBases()
 	{
 		Session s = Bot();
 		Freeze(s, 0);
@@ -384,7 +384,7 @@ public class MatchTests
 	}
 
 	[Fact]
-	public void G13_GivingUpHandsTheWinToTheOtherSide()
+	public void GivingUpHandsTheWinToTheOtherSide()
 	{
 		Assert.Contains("result: \"DEFEAT\"", Bot().Run("click disconnect", "wait 0.1", "show"));
 		Assert.Contains("result: \"DEFEAT\"", Guest().Run("click disconnect", "wait 0.1", "show"));
@@ -396,7 +396,7 @@ public class MatchTests
 	}
 
 	[Fact]
-	public void G14_TestTapTellsCardsFromElsewhere()
+	public void TestTapTellsCardsFromElsewhere()
 	{
 		Session s = Bot();
 		Assert.Contains("buy menu", s.Run("drag unit3 p1-1-1"));
@@ -406,7 +406,7 @@ public class MatchTests
 	}
 
 	[Fact]
-	public void O1_ResultScreen()
+	public void ResultScreen()
 	{
 		Session s = Bot();
 		NextWave(s);
@@ -446,7 +446,7 @@ public class MatchTests
 	}
 
 	[Fact]
-	public void O2_SubmitScore()
+	public void SubmitScore()
 	{
 		Session s = GuestWon(12);
 		string first = s.Run("click submitScore");
@@ -462,7 +462,7 @@ public class MatchTests
 	}
 
 	[Fact]
-	public void O3_RestartGoesBackToTheMenuWithTheProfile()
+	public void RestartGoesBackToTheMenuWithTheProfile()
 	{
 		Session s = new Session();
 		s.Run("answer YES", "type InputFieldName Ann", "click join", "wait 0.1", "click disconnect", "wait 0.1");

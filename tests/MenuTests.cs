@@ -58,7 +58,7 @@ public class MenuTests
 		Assert.DoesNotContain("Privacy Policy", next);
 	}
 
-	[Fact] // M1
+	[Fact]
 	public void PrivacyNoticeShowsUntilAccepted()
 	{
 		Session first = new Session();
@@ -72,7 +72,7 @@ public class MenuTests
 		Assert.DoesNotContain("Privacy Policy", first.Relaunch().Printed());
 	}
 
-	[Fact] // M3
+	[Fact]
 	public void NameShowsOnNextLaunch()
 	{
 		Session first = new Session();
@@ -80,7 +80,7 @@ public class MenuTests
 		Assert.Contains("field InputFieldName: \"Ann\"", first.Relaunch().Run("show"));
 	}
 
-	[Fact] // M4
+	[Fact]
 	public void BaseIconChoice()
 	{
 		Session s = new Session();
@@ -100,7 +100,7 @@ public class MenuTests
 		Assert.DoesNotContain("image tick2\n", screen);
 	}
 
-	[Fact] // M5
+	[Fact]
 	public void AdWinsTheNextIcon()
 	{
 		Session s = new Session();
@@ -123,7 +123,7 @@ public class MenuTests
 		Assert.Equal(2, Game.basePicked);
 	}
 
-	[Fact] // M6
+	[Fact]
 	public void BuyAllIcons()
 	{
 		Session s = new Session();
@@ -141,7 +141,7 @@ public class MenuTests
 		Assert.All(Game.boughtBaseIcon, owned => Assert.True(owned));
 	}
 
-	[Fact] // M7
+	[Fact]
 	public void RestorePurchases()
 	{
 		Session s = new Session();
@@ -152,7 +152,7 @@ public class MenuTests
 		Assert.DoesNotContain(true, Game.boughtBaseIcon);
 	}
 
-	[Fact] // M8
+	[Fact]
 	public void RatingPromptAnswers()
 	{
 		Session s = new Session();
@@ -167,7 +167,7 @@ public class MenuTests
 		Assert.DoesNotContain("Cool game?", Loads(s, 3));
 	}
 
-	[Fact] // M9
+	[Fact]
 	public void SettingsAndLinks()
 	{
 		Session s = new Session();
@@ -189,7 +189,7 @@ public class MenuTests
 		Assert.Contains("button settings", screen);
 	}
 
-	[Fact] // M10
+	[Fact]
 	public void SignInAndOut()
 	{
 		Session s = new Session();
@@ -213,7 +213,7 @@ public class MenuTests
 		Assert.True(Game.autoSignIn);
 	}
 
-	[Fact] // M11
+	[Fact]
 	public void LeaderboardAndAchievementsSignInWhenNeeded()
 	{
 		Session s = new Session();
@@ -228,7 +228,7 @@ public class MenuTests
 		Assert.DoesNotContain("not signed in", shown);
 	}
 
-	[Fact] // M12
+	[Fact]
 	public void RemindersAreRenewedOnEachMenuLoad()
 	{
 		Session s = new Session();
