@@ -85,7 +85,7 @@ public class leaderBoardController : MonoBehaviour {
 		// has ended since the flag was saved reaches ShowLeaderboardUI directly.
 		if(gameInfoController.control.playerSignedIn == true)
 		{
-			PlayGamesPlatform.Instance.ShowLeaderboardUI("YOUR_LEADERBOARD_ID");
+			PlayGamesPlatform.Instance.ShowLeaderboardUI(leaderboard);
 		} else {
 			Social.localUser.Authenticate ((bool success) => {
 				if (success){
@@ -98,7 +98,7 @@ public class leaderBoardController : MonoBehaviour {
 					
 					// The UI is opened only after a successful sign-in; on failure nothing is
 					// shown beyond clearing the flags.
-					PlayGamesPlatform.Instance.ShowLeaderboardUI("YOUR_LEADERBOARD_ID");
+					PlayGamesPlatform.Instance.ShowLeaderboardUI(leaderboard);
 				} else {
 					Debug.Log("google fail log in");
 					gameInfoController.control.playerSignedIn = false;
@@ -164,9 +164,9 @@ public class leaderBoardController : MonoBehaviour {
 		
 
 			if (gameInfoController.control.imHost) {
-				Social.ReportScore (gameInfoController.control.scoreP1TEMP, "YOUR_LEADERBOARD_ID", (bool success) => {
+				Social.ReportScore (gameInfoController.control.scoreP1TEMP, leaderboard, (bool success) => {
 					if (success) {
-							PlayGamesPlatform.Instance.ShowLeaderboardUI ("YOUR_LEADERBOARD_ID");
+							PlayGamesPlatform.Instance.ShowLeaderboardUI (leaderboard);
 							btn.SetActive (false);
 					} else {
 							Debug.Log ("fail submit");
@@ -174,9 +174,9 @@ public class leaderBoardController : MonoBehaviour {
 					}
 				});
 			} else if (gameInfoController.control.imHost == false) {
-				Social.ReportScore (gameInfoController.control.scoreP2TEMP, "YOUR_LEADERBOARD_ID", (bool success) => {
+				Social.ReportScore (gameInfoController.control.scoreP2TEMP, leaderboard, (bool success) => {
 					if (success) {
-						PlayGamesPlatform.Instance.ShowLeaderboardUI ("YOUR_LEADERBOARD_ID");
+						PlayGamesPlatform.Instance.ShowLeaderboardUI (leaderboard);
 						btn.SetActive (false);
 					} else {
 							Debug.Log ("fail submit");
